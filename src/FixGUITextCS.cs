@@ -1,0 +1,21 @@
+using UnityEngine;
+using ArabicSupport;
+
+public class FixGUITextCS : MonoBehaviour {
+
+	public string text;
+	public bool tashkeel = true;
+	public bool hinduNumbers = true;
+	public FixGUITextCS(){}
+	/// <summary>
+	/// Applied once at Start; later changes to text are not shaped again.
+	/// </summary>
+	void Start () {
+		gameObject.GetComponent<GUIText> ().text = ArabicFixer.Fix (text, tashkeel, hinduNumbers);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+}

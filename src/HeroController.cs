@@ -1,0 +1,10 @@
+using UnityEngine;
+using System.Security.Cryptography;
+
+/// <summary>
+/// Empty component with no members.
+/// </summary>
+public class HeroController : MonoBehaviour {
+	
+
+}
