@@ -106,7 +106,7 @@ public class UIEffectManager : MonoBehaviour
 
 			Vector3 destPos;
 			float gapTime;
-			if (type == UIEffect_Type.Coin) {
+			if (type == UIEffect_Type.COIN) {
 				destPos = coinImagePos;
 				gapTime = GameDefine.diamondEffectGapTime;
 			} else {
@@ -160,7 +160,7 @@ public class UIEffectManager : MonoBehaviour
 	{
 		Transform coinEffect;
 
-		if (type == UIEffect_Type.Coin) {
+		if (type == UIEffect_Type.COIN) {
 			coinEffect = PoolManager.Pools["CommonSpawnPool"].Spawn ("CoinUIEffect");
 		} else {
 			coinEffect = PoolManager.Pools["CommonSpawnPool"].Spawn ("PotionUIEffect");
@@ -182,7 +182,7 @@ public class UIEffectManager : MonoBehaviour
 	/// </summary>
 	void AddCoinAndTweenAfter (int addCoin, UIEffect_Type type)
 	{
-		if (type == UIEffect_Type.Coin) {
+		if (type == UIEffect_Type.COIN) {
 			int totalCoin = LocalDataManager.Load_COIN ();
 			totalCoin += addCoin;
 			LocalDataManager.Save_COIN (totalCoin);
