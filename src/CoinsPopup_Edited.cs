@@ -281,7 +281,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
             }
 
             IsAdsShowing = true;
-            GameUtils.SendShopEvent(2, 1);
+            GameUtils.SendShopEvent(1, 1);
             VunglePlayManager.Instance().onSuccess = new VunglePlayManager.callback_success(Success);
             VunglePlayManager.Instance().onFail = new VunglePlayManager.callback_fail(Fail);
             UnityAdsManager.Instance().onSuccess = new UnityAdsManager.CallbackUnityAdsSuccess(Success);

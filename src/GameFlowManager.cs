@@ -45,8 +45,7 @@ public class GameFlowManager : MonoBehaviour {
 		
 		//start
 		Core.GamePlay().effectManager.TurnOnEventText (TextColor.WHITE);
-		// This writes to the red text object even though the white one was turned on above.
-		Core.GamePlay().effectManager.eventTextRed.GetComponent<UnityEngine.UI.Text> ().text = "Start!";
+		Core.GamePlay().effectManager.eventTextWhite.GetComponent<UnityEngine.UI.Text> ().text = "Start!";
 		yield return new WaitForSeconds (1.5f);
 		Core.GamePlay().effectManager.TurnOffEventTextAll ();
 

@@ -9,11 +9,8 @@
 //   quit                            quit (also at the end of input)
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
-using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 
 static class Program
 {
@@ -45,7 +42,9 @@ static class Program
 			Engine.Step();
 			break;
 		case "click":
-			Click(words);
+			if (words.Length < 3 || !Engine.Click(words[1], words[2], words.Length > 3 ? int.Parse(words[3]) : 0)) {
+				Console.WriteLine("No active object with that handler: " + string.Join(" ", words.Skip(1)));
+			}
 			Engine.Step();
 			break;
 		case "wait":
@@ -67,43 +66,12 @@ static class Program
 		return true;
 	}
 
-	/// <summary>
-	/// Calls the handler as a button's Inspector wiring would: a public method of one of the
-	/// object's components, with an int argument where it takes one, or a left press where it takes
-	/// pointer data.
-	/// </summary>
-	static void Click(string[] words)
-	{
-		GameObject target = words.Length > 2 ? GameObject.Find(words[1]) : null;
-		foreach (Component c in target != null ? target.GetComponents<Component>() : new Component[0]) {
-			MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == words[2] && !x.IsStatic && x.GetParameters().Length <= 1);
-			if (m == null) {
-				continue;
-			}
-			object[] args = null;
-			if (m.GetParameters().Length == 1) {
-				Type p = m.GetParameters()[0].ParameterType;
-				args = new[] { p == typeof(PointerEventData) ? new PointerEventData { button = PointerEventData.InputButton.Left } : (object)int.Parse(words[3]) };
-			}
-			try {
-				m.Invoke(c, args);
-			} catch (TargetInvocationException e) {
-				Debug.LogException(e.InnerException);
-			}
-			return;
-		}
-		Console.WriteLine("No active object with that handler: " + string.Join(" ", words.Skip(1)));
-	}
-
 	static void Show()
 	{
 		Console.WriteLine("Scene: " + SceneManager.GetActiveScene().name);
 		Console.WriteLine("Popups: " + string.Join(", ", PopupManager.activePopups.Select(p => p.name)));
-		foreach (GameObject go in Engine.Objects()) {
-			Text text = go.activeInHierarchy ? go.GetComponents<Text>().FirstOrDefault() : null;
-			if (text != null && text.enabled && !string.IsNullOrEmpty(text.text)) {
-				Console.WriteLine("  " + Engine.PathOf(go.transform) + ": " + text.text.Replace("\n", " "));
-			}
+		foreach (var text in Engine.VisibleTexts()) {
+			Console.WriteLine("  " + text.Key + ": " + text.Value.Replace("\n", " "));
 		}
 	}
 }

@@ -22,7 +22,7 @@ namespace UnityEngine
         internal static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly HashSet<string> keepEmpty = new HashSet<string>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static readonly HashSet<Type> blankComponents = new HashSet<Type> {
             typeof(UI.Text), typeof(UI.Image), typeof(Animator), typeof(UI.Outline), typeof(UI.Shadow),
             typeof(CanvasRenderer), typeof(CanvasGroup), typeof(AudioSource), typeof(RectTransform) };
@@ -340,13 +340,12 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
-            if (!methods.TryGetValue(key, out MethodInfo m))
+            if (!methods.TryGetValue((type, name), out MethodInfo m))
             {
                 for (Type t = type; t != null && m == null; t = t.BaseType)
                     m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                          .FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
-                methods[key] = m;
+                methods[(type, name)] = m;
             }
             return m;
         }
@@ -477,10 +476,37 @@ namespace UnityEngine
                 if (!b.destroyed) Call(b, message, args);
         }
 
+        /// <summary>
+        /// A click on a named (or "A/B" path) active object's UI handler, as a button's Inspector
+        /// wiring calls it: a public method of one of its components, with the int argument where it
+        /// takes one, or a left press where it takes pointer data. False when there is no such handler.
+        /// </summary>
+        public static bool Click(string objectName, string method, int arg = 0)
+        {
+            GameObject target = GameObject.Find(objectName);
+            foreach (Component c in target != null ? target.components.ToArray() : new Component[0])
+            {
+                MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && !x.IsStatic && x.GetParameters().Length <= 1);
+                if (m == null) continue;
+                Type p = m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
+                object value = p == typeof(EventSystems.PointerEventData)
+                    ? new EventSystems.PointerEventData { button = EventSystems.PointerEventData.InputButton.Left } : (object)arg;
+                Invoke(c, m, value);
+                return true;
+            }
+            return false;
+        }
+
+        /// <summary>Every visible, non-empty Text with its object path, in hierarchy order.</summary>
+        public static IEnumerable<KeyValuePair<string, string>> VisibleTexts()
+        {
+            foreach (GameObject go in LiveObjects())
+                foreach (UI.Text t in go.GetComponents<UI.Text>())
+                    if (t.isActiveAndEnabled && !string.IsNullOrEmpty(t.text))
+                        yield return new KeyValuePair<string, string>(PathOf(go.transform), t.text);
+        }
+
         /// <summary>The object's path from its root, "Root/Child/Name".</summary>
         public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
-
-        /// <summary>Every live object, in hierarchy order.</summary>
-        public static IEnumerable<GameObject> Objects() { return LiveObjects(); }
     }
 }
