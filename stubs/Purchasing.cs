@@ -1,7 +1,7 @@
 // Stand-in for Unity IAP 1.x (UnityEngine.Purchasing), a billing service: written from the game's
 // callers, not the library's code. No store is reached. UnityPurchasing.Initialize answers the
 // listener's OnInitialized at once with a controller holding the products the builder added
-// (placeholder metadata: the product id as title, an empty price) and an extension provider that
+// (placeholder metadata: the product id as title, the price "no store") and an extension provider that
 // answers the Apple extensions. A purchase is never paid: InitiatePurchase answers the listener's
 // OnPurchaseFailed(product, PurchasingUnavailable). Only a test may switch this with
 // UnityPurchasing.PayForTests(true); InitiatePurchase then calls ProcessPurchase with the product.
@@ -160,7 +160,7 @@ namespace UnityEngine.Purchasing
         {
             var products = new List<Product>();
             foreach (ProductDefinition d in builder.products)
-                products.Add(new Product(d, new ProductMetadata("", d.id, "", "", 0m)));
+                products.Add(new Product(d, new ProductMetadata("no store", d.id, "", "", 0m)));
             Debug.Log("[Purchasing] initialised with " + products.Count + " products (no store)");
             listener.OnInitialized(new Controller(listener, new ProductCollection(products.ToArray())), new Extensions());
         }
