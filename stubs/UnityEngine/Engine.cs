@@ -479,13 +479,19 @@ namespace UnityEngine
         /// <summary>
         /// A click on a named (or "A/B" path) active object's UI handler, as a button's Inspector
         /// wiring calls it: a public method of one of its components, with the int argument where it
-        /// takes one, or a left press where it takes pointer data. False when there is no such handler.
+        /// takes one, or a left press where it takes pointer data. "Component.Method" names the
+        /// component where several have the method (a shop's Close and its Popup's Close). False when
+        /// there is no such handler.
         /// </summary>
         public static bool Click(string objectName, string method, int arg = 0)
         {
             GameObject target = GameObject.Find(objectName);
+            int dot = method.LastIndexOf('.');
+            string component = dot < 0 ? null : method.Substring(0, dot);
+            method = method.Substring(dot + 1);
             foreach (Component c in target != null ? target.components.ToArray() : new Component[0])
             {
+                if (component != null && c.GetType().Name != component) continue;
                 MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && !x.IsStatic && x.GetParameters().Length <= 1);
                 if (m == null) continue;
                 Type p = m.GetParameters().Length == 1 ? m.GetParameters()[0].ParameterType : null;
