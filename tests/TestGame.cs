@@ -40,7 +40,9 @@ public sealed class TestGame : IDisposable
 	public void Dispose()
 	{
 		Engine.Reset();
-		Directory.Delete(dataPath, true);
+		if (Directory.Exists(dataPath)) {
+			Directory.Delete(dataPath, true);
+		}
 	}
 
 	public static string Scene { get { return SceneManager.GetActiveScene().name; } }
