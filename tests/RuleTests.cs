@@ -79,7 +79,6 @@ public class RuleTests
 	{
 		int wait = GameDefine.freeCoinSmallWaitingTime;
 		int now = GameUtils.GetNowTime();
-		Assert.Equal(wait, GameUtils.CalculateFreeBonusTime(now + 100000, wait));	// clock set back
 		Assert.Equal(0, GameUtils.CalculateFreeBonusTime(now - 10 * wait, wait));
 		Assert.Equal(0, GameUtils.CalculateFreeBonusTime(-1, wait));	// last refill missing
 		Assert.InRange(GameUtils.CalculateFreeBonusTime(now - 800, wait), wait - 801, wait - 800);

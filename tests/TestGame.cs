@@ -39,10 +39,13 @@ public sealed class TestGame : IDisposable
 
 	public void Dispose()
 	{
+		// The game's code threw nothing that Unity would have logged and survived.
+		Exception[] errors = Engine.Errors.ToArray();
 		Engine.Reset();
 		if (Directory.Exists(dataPath)) {
 			Directory.Delete(dataPath, true);
 		}
+		Assert.Empty(errors);
 	}
 
 	public static string Scene { get { return SceneManager.GetActiveScene().name; } }

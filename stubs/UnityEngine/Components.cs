@@ -18,8 +18,6 @@ namespace UnityEngine
         [NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
         public void SetTrigger(string name) { triggers.Add(name); }
         public void ResetTrigger(string name) { triggers.Remove(name); }
-        /// <summary>Whether a trigger is set (and not reset since).</summary>
-        public bool GetBool(string name) { return triggers.Contains(name); }
     }
 
     public class AudioSource : Behaviour
@@ -69,7 +67,6 @@ namespace UnityEngine
     {
         Color color = Color.white;
         public void SetColor(Color c) { color = c; }
-        public Color GetColor() { return color; }
     }
 
     public class TextMesh : Component

@@ -37,7 +37,6 @@ namespace UnityEngine
 
         /// <summary>Destroys at the end of the frame, as Unity does.</summary>
         public static void Destroy(Object obj) { if (!IsNull(obj)) Engine.pendingDestroy.Add(obj); }
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DontDestroyOnLoad(Object target)
         {
@@ -106,8 +105,6 @@ namespace UnityEngine
             else if (was && !activeInHierarchy) Engine.Deactivate(this);
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
         public Component AddComponent(Type type)
         {
@@ -128,7 +125,6 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
-        public T GetComponentInChildren<T>() { return m_transform.GetComponentInChildren<T>(); }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
@@ -184,25 +180,12 @@ namespace UnityEngine
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>()
-        {
-            foreach (Transform t in Engine.Subtree(transform))
-                foreach (Component c in t.gameObject.components)
-                    if (c is T found && !c.destroyed) return found;
-            return default(T);
-        }
         public T[] GetComponentsInParent<T>()
         {
             var found = new List<T>();
             for (Transform t = transform; t != null; t = t.parent)
                 found.AddRange(t.gameObject.components.Where(c => !c.destroyed).OfType<T>());
             return found.ToArray();
-        }
-        public bool CompareTag(string t) { return m_gameObject.tag == t; }
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            m_gameObject.SendMessage(methodName, value, options);
         }
     }
 

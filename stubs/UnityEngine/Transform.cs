@@ -1,12 +1,11 @@
 // Plain stand-in of Unity's Transform and RectTransform: hierarchy, names and paths, sibling
 // order, position (a parent's position plus its scaled local offset; rotation does not move
 // children), scale, euler angles and rotation, sizeDelta.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [System.NonSerialized] Transform m_parent;
         [System.NonSerialized] internal readonly List<Transform> children = new List<Transform>();
@@ -23,7 +22,6 @@ namespace UnityEngine
         public Transform root { get { return m_parent == null ? this : m_parent.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
@@ -74,11 +72,6 @@ namespace UnityEngine
             get { return m_parent == null ? localEulerAngles : m_parent.eulerAngles + localEulerAngles; }
             set { localEulerAngles = m_parent == null ? value : value - m_parent.eulerAngles; }
         }
-        public Quaternion localRotation
-        {
-            get { return Quaternion.Euler(localEulerAngles); }
-            set { localEulerAngles = value.eulerAngles; }
-        }
         public Quaternion rotation
         {
             get { return Quaternion.Euler(eulerAngles); }
@@ -108,7 +101,6 @@ namespace UnityEngine
         }
         public Transform FindChild(string path) { return Find(path); }
 
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.children.IndexOf(this); }
         public void SetSiblingIndex(int index)
         {
             if (m_parent == null) return;
@@ -116,7 +108,6 @@ namespace UnityEngine
             m_parent.children.Insert(Mathf.Clamp(index, 0, m_parent.children.Count), this);
         }
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
     }
 
     public class RectTransform : Transform
