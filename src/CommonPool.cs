@@ -30,8 +30,10 @@ public class CommonPool : MonoBehaviour
 			return;
 		}
 
-		SpawnPool pool = container.AddComponent<SpawnPool>();
-		pool.poolName = "CommonSpawnPool";
+		// The pool registers under its object's name when it is added.
+		GameObject poolObject = new GameObject("CommonSpawnPool");
+		poolObject.transform.SetParent(container.transform);
+		SpawnPool pool = poolObject.AddComponent<SpawnPool>();
 		pool.AddPrefab(Resources.Load("CoinUIEffect") as GameObject);
 		pool.AddPrefab(Resources.Load("PotionUIEffect") as GameObject);
 		pool.AddPrefab(Resources.Load("ProceduralSelect") as GameObject);

@@ -6,7 +6,6 @@
 using System;
 using System.Globalization;
 using System.IO;
-using System.Text;
 using UnityEngine;
 
 public static class ES2
@@ -18,36 +17,18 @@ public static class ES2
 
     public static void Save<T>(T value, string key)
     {
-        string text;
-        if (typeof(T) == typeof(int)) text = ((int)(object)value).ToString(CultureInfo.InvariantCulture);
-        else if (typeof(T) == typeof(string)) text = (string)(object)value ?? "";
-        else throw new NotSupportedException("ES2 stand-in saves int and string only, not " + typeof(T).Name);
-
-        string path = PathOf(key);
-        Directory.CreateDirectory(Path.GetDirectoryName(path));
-        File.WriteAllText(path, text);   // UTF-8
+        Directory.CreateDirectory(Path.GetDirectoryName(PathOf(key)));
+        File.WriteAllText(PathOf(key), Convert.ToString(value, CultureInfo.InvariantCulture));
     }
 
     public static T Load<T>(string key)
     {
-        string path = PathOf(key);
-        if (!File.Exists(path)) throw new FileNotFoundException("ES2: nothing saved under the key '" + key + "'", path);
-        string text = File.ReadAllText(path);
-
-        if (typeof(T) == typeof(int)) return (T)(object)int.Parse(text, NumberStyles.Integer, CultureInfo.InvariantCulture);
-        if (typeof(T) == typeof(string)) return (T)(object)text;
-        throw new NotSupportedException("ES2 stand-in loads int and string only, not " + typeof(T).Name);
+        if (!File.Exists(PathOf(key))) throw new FileNotFoundException("ES2: nothing saved under the key '" + key + "'");
+        return (T)Convert.ChangeType(File.ReadAllText(PathOf(key)), typeof(T), CultureInfo.InvariantCulture);
     }
 
-    /// <summary>The key's file: characters a file name cannot hold become '_'.</summary>
     static string PathOf(string key)
     {
-        if (string.IsNullOrEmpty(key)) throw new ArgumentException("ES2: empty key");
-        char[] invalid = Path.GetInvalidFileNameChars();
-        var name = new StringBuilder(key.Length);
-        foreach (char c in key) name.Append(Array.IndexOf(invalid, c) >= 0 || c == '\\' ? '_' : c);
-        string file = name.ToString();
-        if (file == "." || file == "..") file = file.Replace('.', '_');
-        return Path.Combine(Application.persistentDataPath, "ES2", file);
+        return Path.Combine(Application.persistentDataPath, "ES2", key);
     }
 }

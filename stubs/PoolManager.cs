@@ -8,8 +8,8 @@
 //     SpawnPool pool = new GameObject("GamePlayPool").AddComponent<SpawnPool>();
 //     pool.poolName = "GamePlayPool";
 //     pool.AddPrefab(coinPrefab);
-// The pool registers itself under poolName once awake (an empty poolName means the object's name),
-// follows a later change of poolName, and unregisters when destroyed.
+// The pool registers itself under poolName when it wakes (an empty poolName means the object's
+// name) and unregisters when destroyed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -25,24 +25,13 @@ namespace PathologicalGames
 
     public class SpawnPool : MonoBehaviour
     {
-        string m_poolName = "";
+        /// <summary>The name the pool is found under in PoolManager.Pools.</summary>
+        public string poolName = "";
         string registeredAs;
-        bool awake;
 
         readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
         readonly Dictionary<string, List<Transform>> despawned = new Dictionary<string, List<Transform>>();
         readonly Dictionary<Transform, string> spawned = new Dictionary<Transform, string>();
-
-        /// <summary>The name the pool is found under in PoolManager.Pools.</summary>
-        public string poolName
-        {
-            get { return m_poolName; }
-            set
-            {
-                m_poolName = value ?? "";
-                if (awake) Register();
-            }
-        }
 
         /// <summary>Adds a prefab that Spawn finds by the prefab's name.</summary>
         public void AddPrefab(GameObject prefab)
@@ -103,30 +92,15 @@ namespace PathologicalGames
 
         void Awake()
         {
-            awake = true;
-            Register();
+            registeredAs = string.IsNullOrEmpty(poolName) ? gameObject.name : poolName;
+            PoolManager.Pools[registeredAs] = this;
         }
 
         void OnDestroy()
         {
-            Unregister();
-            awake = false;
-        }
-
-        void Register()
-        {
-            Unregister();
-            string key = string.IsNullOrEmpty(m_poolName) ? gameObject.name : m_poolName;
-            PoolManager.Pools[key] = this;
-            registeredAs = key;
-        }
-
-        void Unregister()
-        {
             SpawnPool current;
-            if (registeredAs != null && PoolManager.Pools.TryGetValue(registeredAs, out current) && ReferenceEquals(current, this))
+            if (PoolManager.Pools.TryGetValue(registeredAs, out current) && ReferenceEquals(current, this))
                 PoolManager.Pools.Remove(registeredAs);
-            registeredAs = null;
         }
     }
 }

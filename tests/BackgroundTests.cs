@@ -13,15 +13,6 @@ public class BackgroundTests
 			LocalDataManager.Load_FREE_POTION_TIME_SMALL(), LocalDataManager.Load_FREE_POTION_TIME_LARGE() };
 	}
 
-	static void RefilledSecondsAgo(int coinSmall, int coinLarge, int potionSmall, int potionLarge)
-	{
-		int now = GameUtils.GetNowTime();
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_COIN_SMALL(now - coinSmall);
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_COIN_LARGE(now - coinLarge);
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_POTION_SMALL(now - potionSmall);
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_POTION_LARGE(now - potionLarge);
-	}
-
 	static string[] Messages() { return NotificationManager.Scheduled.Select(n => n.Message).ToArray(); }
 
 	[Fact]
@@ -34,7 +25,7 @@ public class BackgroundTests
 			Assert.Equal(before.Select(t => t - 5), Timers());
 
 			int[] counting = Timers();
-			RefilledSecondsAgo(1000, 2000, 3000, 4000);
+			TestGame.RefilledSecondsAgo(1000, 2000, 3000, 4000);
 			Engine.Focus(false);
 			Assert.Equal(counting, Timers());
 			Engine.Focus(true);
@@ -71,7 +62,7 @@ public class BackgroundTests
 	{
 		using (var game = new TestGame()) {
 			game.WorldMapAt(13);
-			RefilledSecondsAgo(100000, 100000, -100000, 100);
+			TestGame.RefilledSecondsAgo(100000, 100000, -100000, 100);
 			Engine.Focus(true);
 			game.Wait(3);
 			int[] t = Timers();
@@ -87,12 +78,12 @@ public class BackgroundTests
 	{
 		using (var game = new TestGame()) {
 			game.WorldMapAt(13);
-			RefilledSecondsAgo(0, 100000, 100000, 57000);	// coin small runs longest, potion large nearly done
+			TestGame.RefilledSecondsAgo(0, 100000, 100000, 57000);	// coin small runs longest, potion large nearly done
 			Engine.Focus(true);
 			Engine.Focus(false);
 			Assert.Equal(TimeSpan.FromSeconds(LocalDataManager.Load_FREE_COIN_TIME_SMALL()), NotificationManager.Scheduled[0].Delay);
 
-			RefilledSecondsAgo(100000, 100000, 100000, 100000);
+			TestGame.RefilledSecondsAgo(100000, 100000, 100000, 100000);
 			Engine.Focus(true);
 			Engine.Focus(false);
 			Assert.Equal(new[] { "Be a super rich!" }, Messages());

@@ -7,15 +7,6 @@ using Xunit;
 /// tutorials and the debug inputs.</summary>
 public class GamePlayTests
 {
-	/// <summary>Lets time pass until the condition holds (at most a minute of game time).</summary>
-	internal static void WaitUntil(TestGame game, Func<bool> condition)
-	{
-		for (int i = 0; i < 600 && !condition(); i++) {
-			game.Wait(0.1f);
-		}
-		Assert.True(condition());
-	}
-
 	static int ItemsOnBoard() { return GameData.coinSet.Count(c => c != null); }
 
 	[Fact]
@@ -44,11 +35,11 @@ public class GamePlayTests
 			game.Match(1);
 			int count = GameData.getCount[2];
 			game.Click("SelectButton_3", "OnPointerDown");
-			WaitUntil(game, () => GameData.currentTurnType == TurnType.WaitingComputer);
+			game.WaitUntil(() => GameData.currentTurnType == TurnType.WaitingComputer);
 			Assert.Equal(16 - count, GameData.gameMax);
 			Assert.True(GameData.tempCoinUser > 0);
 			Assert.Equal(0, GameData.tempCoinComputer);
-			WaitUntil(game, () => GameData.currentTurnType == TurnType.WaitingUser);
+			game.WaitUntil(() => GameData.currentTurnType == TurnType.WaitingUser);
 			Assert.True(GameData.gameMax < 16 - count);
 			Assert.True(GameData.tempCoinComputer > 0);
 			Assert.Equal(2, GameData.turnCount);
@@ -66,7 +57,7 @@ public class GamePlayTests
 			game.Click("SelectButton_5", "OnPointerDown");
 			game.Wait(0.2f);
 			Assert.Equal(7 - 2, LocalDataManager.Load_POTION());
-			WaitUntil(game, () => !Core.GamePlay().gameFlowManager.isShuffling);
+			game.WaitUntil(() => !Core.GamePlay().gameFlowManager.isShuffling);
 			Assert.Equal(TurnType.WaitingUser, GameData.currentTurnType);
 
 			int price = int.Parse(TestGame.Text("SelectButton_4/PriceText"));
@@ -74,10 +65,10 @@ public class GamePlayTests
 			game.Click("SelectButton_4", "OnPointerDown");
 			game.Wait(0.2f);
 			Assert.Equal(5 - price, LocalDataManager.Load_POTION());
-			WaitUntil(game, () => GameData.currentTurnType == TurnType.WaitingComputer);
+			game.WaitUntil(() => GameData.currentTurnType == TurnType.WaitingComputer);
 			Assert.Equal(top - GameUtils.GetItemNum(), GameData.gameMax);
 
-			WaitUntil(game, () => GameData.currentTurnType == TurnType.WaitingUser);
+			game.WaitUntil(() => GameData.currentTurnType == TurnType.WaitingUser);
 			LocalDataManager.Save_POTION(1);
 			game.Click("SelectButton_4", "OnPointerDown");
 			game.Wait(0.2f);
@@ -93,7 +84,7 @@ public class GamePlayTests
 		using (var game = new TestGame()) {
 			game.Match(2);
 			game.Click("SelectButton_3", "OnPointerDown");
-			WaitUntil(game, () => GameData.currentTurnType == TurnType.WaitingComputer);
+			game.WaitUntil(() => GameData.currentTurnType == TurnType.WaitingComputer);
 			int top = GameData.gameMax, user = GameData.tempCoinUser;
 			game.Click("SelectButton_1", "OnPointerDown");
 			game.Wait(0.2f);
@@ -158,7 +149,7 @@ public class GamePlayTests
 			game.Wait(0.2f);
 			Assert.False(tutorials.tutorialSet_1.activeSelf);
 			Assert.False(tutorials.tutorialSet_2.activeSelf);
-			WaitUntil(game, () => GameData.currentTurnType == TurnType.WaitingUser);
+			game.WaitUntil(() => GameData.currentTurnType == TurnType.WaitingUser);
 			Assert.True(tutorials.tutorialSet_2.activeSelf);
 			game.Click("Sensor", "OnPointerDown");
 			Assert.False(tutorials.tutorialSet_2.activeSelf);

@@ -45,7 +45,7 @@ public class MatchEndTests
 				game.Click("PopupSlot(Clone)", "CancelGame");
 				Assert.Equal(0, GameData.bigWinRound);
 			}
-			GamePlayTests.WaitUntil(game, () => TestGame.Popup<PopupWin>() != null);
+			game.WaitUntil(() => TestGame.Popup<PopupWin>() != null);
 			Assert.Equal(won, GameData.tempCoinWin);
 			Assert.Equal(960 + won, LocalDataManager.Load_COIN());
 			Assert.Equal(potions, LocalDataManager.Load_POTION());
@@ -60,7 +60,7 @@ public class MatchEndTests
 			game.PlayOut(Winning);
 			game.Wait(5);
 			game.Click("PopupSlot(Clone)", "CancelGame");
-			GamePlayTests.WaitUntil(game, () => TestGame.Popup<PopupWin>() != null);
+			game.WaitUntil(() => TestGame.Popup<PopupWin>() != null);
 			Assert.Equal(980 + GameData.tempCoinWin, LocalDataManager.Load_COIN());
 			Assert.Equal(2, LocalDataManager.Load_GID());
 			Assert.Equal(0, LocalDataManager.Load_CONSECUTIVE_LOST_COUNT());
@@ -143,7 +143,7 @@ public class MatchEndTests
 			game.Key(KeyCode.W);
 			game.Wait(6);
 			game.Click("PopupSlot(Clone)", "CancelGame");
-			GamePlayTests.WaitUntil(game, () => TestGame.Popup<PopupWin>() != null);
+			game.WaitUntil(() => TestGame.Popup<PopupWin>() != null);
 			Assert.Equal(3, LocalDataManager.Load_GID());
 			game.Click("PopupWin(Clone)", "OnClickNext");
 			game.Click("PopupWin(Clone)", "PerformTransition");

@@ -14,11 +14,7 @@ public class ShopTests
 	/// </summary>
 	static void FreeBoxesDue()
 	{
-		int longAgo = GameUtils.GetNowTime() - 100000;
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_COIN_SMALL(longAgo);
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_COIN_LARGE(longAgo);
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_POTION_SMALL(longAgo);
-		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_POTION_LARGE(longAgo);
+		TestGame.RefilledSecondsAgo(100000, 100000, 100000, 100000);
 		Engine.Focus(false);
 		Engine.Focus(true);
 	}

@@ -59,6 +59,15 @@ public sealed class TestGame : IDisposable
 
 	public void Wait(float seconds) { Engine.Advance(seconds); }
 
+	/// <summary>Lets time pass until the condition holds (at most a minute of game time).</summary>
+	public void WaitUntil(Func<bool> condition)
+	{
+		for (int i = 0; i < 600 && !condition(); i++) {
+			Wait(0.1f);
+		}
+		Assert.True(condition());
+	}
+
 	public void Key(KeyCode key)
 	{
 		Engine.PressKey(key);
@@ -75,6 +84,16 @@ public sealed class TestGame : IDisposable
 	public static string Text(string pathEnd)
 	{
 		return Engine.VisibleTexts().Where(t => t.Key.EndsWith(pathEnd)).Select(t => t.Value).FirstOrDefault();
+	}
+
+	/// <summary>Saves the free boxes' last refills as that many seconds of wall clock ago.</summary>
+	public static void RefilledSecondsAgo(int coinSmall, int coinLarge, int potionSmall, int potionLarge)
+	{
+		int now = GameUtils.GetNowTime();
+		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_COIN_SMALL(now - coinSmall);
+		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_COIN_LARGE(now - coinLarge);
+		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_POTION_SMALL(now - potionSmall);
+		LocalDataManager.Save_LAST_REFILL_TIME_FOR_FREE_POTION_LARGE(now - potionLarge);
 	}
 
 	/// <summary>The open popup's component, or null.</summary>

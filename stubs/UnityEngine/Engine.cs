@@ -86,7 +86,7 @@ namespace UnityEngine
             roots.Remove(go);
             List<GameObject> tree = Subtree(go.transform).Select(t => t.gameObject).ToList();
             foreach (GameObject g in tree) g.lenient = true;
-            Fill(tree, tree);
+            Fill(tree);
             loading = was;
             return go;
         }
@@ -104,14 +104,15 @@ namespace UnityEngine
                 if (!go.persistent) DestroyNow(go);
             var before = new HashSet<GameObject>(roots);
             ActiveScene = name;
+            List<GameObject> newRoots;
             loading = true;
-            try { scenes[name](); }
+            try
+            {
+                scenes[name]();
+                newRoots = roots.Where(r => !before.Contains(r)).ToList();
+                Fill(newRoots.SelectMany(r => Subtree(r.transform)).Select(t => t.gameObject).ToList());
+            }
             finally { loading = false; }
-            List<GameObject> newRoots = roots.Where(r => !before.Contains(r)).ToList();
-            List<GameObject> tree = newRoots.SelectMany(r => Subtree(r.transform)).Select(t => t.gameObject).ToList();
-            loading = true;
-            Fill(tree, tree);
-            loading = false;
             Debug.Log("[Engine] Scene loaded: " + name);
             foreach (GameObject r in newRoots)
                 if (r.activeInHierarchy) Activate(r);
@@ -120,10 +121,10 @@ namespace UnityEngine
         /// <summary>
         /// Fills the serialized reference fields that a scene leaves empty: a GameObject, Transform or
         /// built-in component gets a blank child named after the field, one of the game's components
-        /// the scene's only component of that type, an asset a blank placeholder, an array stays as
+        /// the only component of that type among the objects, an asset a blank placeholder, an array stays as
         /// sized (empty when unsized), a string is empty.
         /// </summary>
-        static void Fill(List<GameObject> tree, List<GameObject> scope)
+        static void Fill(List<GameObject> tree)
         {
             foreach (GameObject go in tree)
                 foreach (Component c in go.components.ToArray())
@@ -141,11 +142,11 @@ namespace UnityEngine
                             var arr = (Array)value;
                             for (int i = 0; i < arr.Length; i++)
                                 if (arr.GetValue(i) == null || arr.GetValue(i) is Object o && o == null)
-                                    arr.SetValue(Blank(et, f.Name + i, c, scope), i);
+                                    arr.SetValue(Blank(et, f.Name + i, c, tree), i);
                             continue;
                         }
                         if (value is Object obj ? obj == null : value == null)
-                            f.SetValue(c, Blank(f.FieldType, f.Name, c, scope));
+                            f.SetValue(c, Blank(f.FieldType, f.Name, c, tree));
                     }
                 }
         }
