@@ -721,8 +721,8 @@ public class EffectManager : MonoBehaviour {
     /// <summary>
     /// The big win multiplies tempCoinWin by bigWinRound and spreads it over at most 50 coins per
     /// round. For example, a win of 30 with bigWinRound 2 gives 60 coins: countBigWin = min(100,
-    /// 60) = 60, with 1 coin per flight. This divides by countBigWin, so a zero win with a positive
-    /// round cannot reach the division safely; keep tempCoinWin above zero on this path.
+    /// 60) = 60, with 1 coin per flight. A zero win still runs one flight of 0 so the end sequence
+    /// plays.
     /// </summary>
     public IEnumerator CreateGameEndBigWinEffect_Coroutine() {
         int bigWinRound = GameData.bigWinRound;
@@ -733,6 +733,9 @@ public class EffectManager : MonoBehaviour {
             int coinBigWin = GameData.tempCoinWin * bigWinRound;
             if (coinBigWin < countBigWin) {
                 countBigWin = coinBigWin;
+            }
+            if (countBigWin == 0) {
+                countBigWin = 1;
             }
             int addCoinBigWin = coinBigWin / countBigWin;
             int addCoinBigWinRemainder = coinBigWin % countBigWin;

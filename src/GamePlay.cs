@@ -26,9 +26,9 @@ public class GamePlay : MonoBehaviour
 	
 	private void Update()
 	{
-		// The W key forces a win check with a preset score of 300 to 180, which always produces a
-		// user win.
-		if (Input.GetKeyDown (KeyCode.W)) {
+		// In a development build the W key forces a win check with a preset score of 300 to 180,
+		// which always produces a user win.
+		if (Debug.isDebugBuild && Input.GetKeyDown (KeyCode.W)) {
 			GameData.tempCoinUser = 300;
 			GameData.tempCoinComputer = 180;
 			StartCoroutine(Core.GamePlay().gameFlowManager.CheckWinner());

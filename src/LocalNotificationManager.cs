@@ -69,7 +69,7 @@ public class LocalNotificationManager : MonoBehaviour
     public void ScheduleNotification(int id, string ticker, string title, string body, int second) {
         
         var notificationParams = new NotificationParams {
-            Id = Random.Range(0,int.MaxValue),
+            Id = id,
             Delay = System.TimeSpan.FromSeconds(second),
             Title = title,
             Message = body,

@@ -31,10 +31,18 @@ public class PopupSlot : MonoBehaviour
 	// ### Custom Open
 	public void OpenCustom()
 	{
-		// A slot left over from an earlier opening is despawned, so listeners never pile up on a
-		// reused instance.
+		// A slot left over from an earlier opening loses this popup's listeners and is despawned,
+		// so listeners never pile up on a reused instance.
 		if(customSlot != null)
 		{
+			customSlot.callbacks.onActivated.RemoveListener(OnActivated);
+			customSlot.callbacks.onDeactivated.RemoveListener(OnDeactivated);
+			customSlot.callbacks.onRoundStart.RemoveListener(OnRoundStart);
+			customSlot.callbacks.onReelStart.RemoveListener(OnReelStart);
+			customSlot.callbacks.onReelStop.RemoveListener(OnReelStop);
+			customSlot.callbacks.onProcessHit.RemoveListener(OnProcessHit);
+			customSlot.callbacks.onRoundComplete.RemoveListener(OnRoundComplete);
+			customSlot.callbacks.onSlotStateChange.RemoveListener(OnSlotStateChange);
 			PoolManager.Pools["GamePlayPool"].Despawn(customSlot.transform);
 		}
 		customSlot = PoolManager.Pools["GamePlayPool"].Spawn("Custom_Slot").GetComponent<CustomSlot>();

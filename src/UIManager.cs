@@ -578,8 +578,7 @@ public class UIManager : MonoBehaviour
     //--------------------------------------------------------------------------------
     public void DisplayTempUserCoinText()
     {
-        // A temp coin count of 0 leaves this label empty, since "#,###" prints nothing for zero.
-        tempUserCoinText.text = GameData.tempCoinUser.ToString("#,###");
+        tempUserCoinText.text = GameData.tempCoinUser.ToString("#,##0");
     }
 
     //-----------------------------------------------------------------------------
@@ -587,7 +586,7 @@ public class UIManager : MonoBehaviour
     //-----------------------------------------------------------------------------
     public void DisplayTempComputerCoinText()
     {
-        tempComputerCoinText.text = GameData.tempCoinComputer.ToString("#,###");
+        tempComputerCoinText.text = GameData.tempCoinComputer.ToString("#,##0");
     }
 
     //-----------------------------------------------------------------------------

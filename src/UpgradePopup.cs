@@ -39,11 +39,14 @@ public class UpgradePopup : MonoBehaviour
 
 		SKILLS curSkills = LocalDataManager.Load_SKILLS();
 
-		// If the skill key is absent, selectedLevel keeps its value from the previous selection,
-		// so the price comes from that stale level.
+		// An absent skill key counts as level 1, the level Init_SKILLS gives a new skill.
 		if(curSkills.SKILLS_Dic.ContainsKey((selectedSkillIndex).ToString()))
 		{
 			selectedLevel = curSkills.SKILLS_Dic[(selectedSkillIndex).ToString()];
+		}
+		else
+		{
+			selectedLevel = 1;
 		}
 
 		// The price is for the next upgrade from the current level. It is recomputed after each

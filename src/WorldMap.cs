@@ -26,9 +26,9 @@ public class WorldMap : MonoBehaviour
     private void Update()
     {
         #region KeyCheats
-        // Debug keys. A and S move the saved GID up or down by one, save it as is, and rebuild the
-        // map.
-        if (Input.GetKeyDown(KeyCode.A))
+        // Debug keys of a development build. A and S move the saved GID up or down by one, save it
+        // as is, and rebuild the map.
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.A))
         {
             Debug.Log("Level Jump");
             int result = LocalDataManager.Load_GID();
@@ -37,7 +37,7 @@ public class WorldMap : MonoBehaviour
             Force_Start();
         }
 
-        if (Input.GetKeyDown(KeyCode.S))
+        if (Debug.isDebugBuild && Input.GetKeyDown(KeyCode.S))
         {
             Debug.Log("Level Jump");
             int gid = LocalDataManager.Load_GID();

@@ -12,8 +12,8 @@
 //   then         -> onProcessHit for each line of three equal symbols (the three rows and the two
 //                   diagonals; payout = the symbol's value x the bet), smallest payout first, so the
 //                   biggest comes last; then onRoundComplete.
-// Disabling the slot (despawn, or its popup going away) ends it: onDeactivated, and every listener
-// is removed, so a pooled slot that is spawned again starts with no listeners.
+// Disabling the slot (despawn, or its popup going away) ends it: onDeactivated. Listeners stay
+// until their owner removes them, as with any UnityEvent.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,18 +67,6 @@ namespace CSFramework
             public ReelInfo onReelStart = new ReelInfo();
             public ReelInfo onReelStop = new ReelInfo();
             public HitInfo onProcessHit = new HitInfo();
-
-            internal void RemoveAllListeners()
-            {
-                onActivated.RemoveAllListeners();
-                onDeactivated.RemoveAllListeners();
-                onRoundStart.RemoveAllListeners();
-                onRoundComplete.RemoveAllListeners();
-                onSlotStateChange.RemoveAllListeners();
-                onReelStart.RemoveAllListeners();
-                onReelStop.RemoveAllListeners();
-                onProcessHit.RemoveAllListeners();
-            }
         }
 
         enum State { Idle, Spinning, Stopping }
@@ -207,7 +195,6 @@ namespace CSFramework
                 activated = false;
                 callbacks.onDeactivated.Invoke();
             }
-            callbacks.RemoveAllListeners();
         }
     }
 }

@@ -24,16 +24,21 @@ public class MatchEndTests
 	}
 
 	/// <summary>Level 2, 960 coins after the fee, a win of 63: a paid spin whose reels stop on a line of
-	/// three 10s (Big Win x10: round 9, nine wins more), or a cancel (no big win).</summary>
+	/// three 10s (Big Win x10: round 9, nine wins more), charged and paid once also when the slot
+	/// was opened again on the slot the pool hands back, or a cancel (no big win).</summary>
 	[Theory]
-	[InlineData(true, 5, 63 * 10)]
-	[InlineData(false, 7, 63)]
-	public void TheSlotMultipliesTheWinOrIsCancelled(bool spin, int potions, int won)
+	[InlineData(true, 1, 5, 63 * 10)]
+	[InlineData(true, 2, 5, 63 * 10)]
+	[InlineData(false, 1, 7, 63)]
+	public void TheSlotMultipliesTheWinOrIsCancelled(bool spin, int openings, int potions, int won)
 	{
 		using (var game = new TestGame()) {
 			game.Match(2);
 			game.PlayOut(Winning);
 			game.Wait(5);
+			for (int i = 1; i < openings; i++) {
+				TestGame.Popup<PopupSlot>().OpenCustom();
+			}
 			if (spin) {
 				UnityEngine.Random.InitState(8); // a draw with a line of 10s
 				game.Click("PopupSlot(Clone)", "Spin");
@@ -131,6 +136,20 @@ public class MatchEndTests
 			game.Wait(6);
 			TestGame.Popup<PopupSlot>().OnProcessHit(new CSFramework.HitInfo { payout = payout });
 			Assert.Equal(round, GameData.bigWinRound);
+		}
+	}
+
+	[Fact]
+	public void ABigWinRoundOverAZeroWinStillEndsTheMatch()
+	{
+		using (var game = new TestGame()) {
+			game.Match(2);
+			game.Key(KeyCode.W);
+			game.Wait(6);
+			GameData.tempCoinWin = 0;
+			GameData.bigWinRound = 2;
+			game.Click("PopupSlot(Clone)", "CancelGame");
+			game.WaitUntil(() => TestGame.Popup<PopupWin>() != null);
 		}
 	}
 

@@ -49,6 +49,8 @@ namespace UnityEngine
     {
         sealed class Logger : ILogger { public bool logEnabled { get; set; } = true; }
         public static ILogger logger { get; } = new Logger();
+        /// <summary>The game runs here as in Unity's editor, a development build.</summary>
+        public static bool isDebugBuild { get { return true; } }
 
         static void Write(string line) { if (logger.logEnabled) Engine.Log.WriteLine(line); }
         public static void Log(object message) { Write(message?.ToString() ?? "Null"); }
