@@ -505,7 +505,7 @@ public class EffectManager : MonoBehaviour {
                 SoundEffectManager.Instance().PlaySoundPresent();
 
                 Grid grid = GameData.map_grid_arr[selectNumArr[i]];
-                Vector3 destPos = (Vector3)GameUtils.GetPosByGrid(grid.i, grid.j);
+                Vector3 destPos = GameUtils.GetPosByGrid(grid.i, grid.j);
 
                 // The coin type is changed immediately. The sprite only changes when the flight
                 // lands, through SetCoinTo.
@@ -566,7 +566,7 @@ public class EffectManager : MonoBehaviour {
                 SoundEffectManager.Instance().PlaySoundPresent();
                 
                 Grid grid = GameData.map_grid_arr[selectNumArr[i]];
-                Vector3 destPos = (Vector3)GameUtils.GetPosByGrid(grid.i, grid.j);
+                Vector3 destPos = GameUtils.GetPosByGrid(grid.i, grid.j);
 
                 GameData.coinSet[selectNumArr[i]].type = CoinType.DIAMOND;
 

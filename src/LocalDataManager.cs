@@ -92,9 +92,7 @@ public class LocalDataManager : MonoBehaviour {
     /// </summary>
     public static int Load_CONSECUTIVE_LOST_COUNT()
     {
-        int iVal = ES2.Load<int>(DefineKey.FileName_CONSECUTIVE_LOST_COUNT);
-
-        return iVal;
+        return ES2.Load<int>(DefineKey.FileName_CONSECUTIVE_LOST_COUNT);
     }
 
     public static void Save_CONSECUTIVE_LOST_COUNT(int info)
@@ -169,9 +167,7 @@ public class LocalDataManager : MonoBehaviour {
     /// </summary>
     public static int Load_FREE_COIN_TIME_SMALL()
     {
-        int iVal = ES2.Load<int>(DefineKey.FileName_FREE_COIN_TIME_SMALL);
-
-        return iVal;
+        return ES2.Load<int>(DefineKey.FileName_FREE_COIN_TIME_SMALL);
     }
 
     public static void Save_FREE_COIN_TIME_SMALL(int info)
@@ -181,9 +177,7 @@ public class LocalDataManager : MonoBehaviour {
 
     public static int Load_FREE_COIN_TIME_LARGE()
     {
-        int iVal = ES2.Load<int>(DefineKey.FileName_FREE_COIN_TIME_LARGE);
-
-        return iVal;
+        return ES2.Load<int>(DefineKey.FileName_FREE_COIN_TIME_LARGE);
     }
 
     public static void Save_FREE_COIN_TIME_LARGE(int info)
@@ -242,9 +236,7 @@ public class LocalDataManager : MonoBehaviour {
     /// </summary>
     public static int Load_FREE_POTION_TIME_SMALL()
     {
-        int iVal = ES2.Load<int>(DefineKey.FileName_FREE_POTION_TIME_SMALL);
-
-        return iVal;
+        return ES2.Load<int>(DefineKey.FileName_FREE_POTION_TIME_SMALL);
     }
 
     public static void Save_FREE_POTION_TIME_SMALL(int info)
@@ -254,9 +246,7 @@ public class LocalDataManager : MonoBehaviour {
 
     public static int Load_FREE_POTION_TIME_LARGE()
     {
-        int iVal = ES2.Load<int>(DefineKey.FileName_FREE_POTION_TIME_LARGE);
-
-        return iVal;
+        return ES2.Load<int>(DefineKey.FileName_FREE_POTION_TIME_LARGE);
     }
 
     public static void Save_FREE_POTION_TIME_LARGE(int info)
@@ -2085,8 +2075,7 @@ public class LocalDataManager : MonoBehaviour {
     /// </summary>
     public static MAP Load_MAP()
     {
-        MAP newInfo = JsonFx.Json.JsonReader.Deserialize<MAP>(ES2.Load<string>(DefineKey.FileName_MAP));
-        return newInfo;
+        return JsonFx.Json.JsonReader.Deserialize<MAP>(ES2.Load<string>(DefineKey.FileName_MAP));
     }
 
     public static void Save_MAP(MAP info)
@@ -2175,8 +2164,7 @@ public class LocalDataManager : MonoBehaviour {
 
     public static ENEMY_SKILLS Load_ENEMY_SKILLS()
     {
-        ENEMY_SKILLS newInfo = JsonFx.Json.JsonReader.Deserialize<ENEMY_SKILLS>(ES2.Load<string>(DefineKey.FileName_ENEMY_SKILLS));
-        return newInfo;
+        return JsonFx.Json.JsonReader.Deserialize<ENEMY_SKILLS>(ES2.Load<string>(DefineKey.FileName_ENEMY_SKILLS));
     }
 
     public static void Save_ENEMY_SKILLS(ENEMY_SKILLS info)
@@ -2224,8 +2212,7 @@ public class LocalDataManager : MonoBehaviour {
 
     public static SKILLS Load_SKILLS()
     {
-        SKILLS newInfo = JsonFx.Json.JsonReader.Deserialize<SKILLS>(ES2.Load<string>(DefineKey.FileName_SKILLS));
-        return newInfo;
+        return JsonFx.Json.JsonReader.Deserialize<SKILLS>(ES2.Load<string>(DefineKey.FileName_SKILLS));
     }
 
     /// <summary>
@@ -2268,8 +2255,7 @@ public class LocalDataManager : MonoBehaviour {
     /// </summary>
     public static VERSION Load_VERSION()
     {
-        VERSION newInfo = JsonFx.Json.JsonReader.Deserialize<VERSION>(ES2.Load<string>(DefineKey.FileName_VERSION));
-        return newInfo;
+        return JsonFx.Json.JsonReader.Deserialize<VERSION>(ES2.Load<string>(DefineKey.FileName_VERSION));
     }
 
     public static void Save_VERSION(VERSION info)

@@ -24,8 +24,7 @@ public class MapDataMaker : MonoBehaviour {
         
         // The size is read from the array, not from the arguments, because fixed layouts carry
         // their own size.
-        string returnString = MakeString (temp_arr.GetLength(0), temp_arr.GetLength(1), temp_arr);
-        return returnString;
+        return MakeString (temp_arr.GetLength(0), temp_arr.GetLength(1), temp_arr);
     }
 
     //우리가 직접 만든 경로들 중에서 오류를 수정한 경로들 쓰자.

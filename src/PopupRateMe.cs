@@ -18,8 +18,7 @@ public class PopupRateMe : MonoBehaviour
 
     public void OnClickClose()
     {
-        int completionPercentage = 100;
-        PlayerPrefs.SetInt (RATE_COMPLETE, completionPercentage);
+        PlayerPrefs.SetInt (RATE_COMPLETE, 100);
         GameUtils.SendCustomEvent ("ON_CLICK_RATE_CLOSE");
         gameObject.GetComponent<Popup>().Close();
     }
@@ -46,8 +45,7 @@ public class PopupRateMe : MonoBehaviour
 
     public void OnClickLater()
     {
-        int completionPercentage = 100;
-        PlayerPrefs.SetInt (RATE_COMPLETE, completionPercentage);
+        PlayerPrefs.SetInt (RATE_COMPLETE, 100);
         GameUtils.SendCustomEvent ("ON_CLICK_RATE_LATER");
         gameObject.GetComponent<Popup>().Close();
     }

@@ -569,8 +569,7 @@ public class UIManager : MonoBehaviour
     public void DisplayCoinTextForBigWin()
     {
         // There is no zero check here, so a bigWinCoin of 0 shows an empty text.
-        string coinStr = GameData.bigWinCoin.ToString("#,###");
-        coinText.text = coinStr;
+        coinText.text = GameData.bigWinCoin.ToString("#,###");
     }
 
     //--------------------------------------------------------------------------------

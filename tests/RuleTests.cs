@@ -222,7 +222,7 @@ public class RuleTests
 				var toNeighbours = new List<Vector2>();
 				foreach (int n in new[] { k - 1, k + 1 }) {
 					if (n < 1 || n > tiles) continue;
-					Vector2 step = (Vector2)(Pos(n) - Pos(k));
+					Vector2 step = Pos(n) - Pos(k);
 					Assert.Equal(100f, step.magnitude, 3);
 					toNeighbours.Add(step / 100f);
 				}

@@ -31,7 +31,7 @@ namespace Obtaren.Slot
 
             // Integer division, clamped to 60..150. An amount of 100 gives 80, 450 or more gives
             // 150, and negatives give 60.
-            int fontSz = (int)Mathf.Clamp(60 + (amount/5), 60, 150);
+            int fontSz = Mathf.Clamp(60 + (amount/5), 60, 150);
             textAmount.fontSize = fontSz;
             // The hint is 70% of the amount size, e.g. 80 gives 56.
             textHint.fontSize = (int)(fontSz * 0.7f);
