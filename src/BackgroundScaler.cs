@@ -22,8 +22,8 @@ public class BackgroundScaler : MonoBehaviour
 	/// </summary>
 	public void Scale()
 	{
-		var currentHeight = (Screen.width * basisHeight) / Screen.height;
-		var scale = currentHeight / basisWidth;
+		var scaledWidth = (Screen.width * basisHeight) / Screen.height;
+		var scale = scaledWidth / basisWidth;
 		transform.localScale = new Vector3(scale, scale, 1f);
 	}
 }

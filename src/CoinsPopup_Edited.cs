@@ -185,7 +185,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
 
     void SetProductInfo()
     {
-        int headmostLevel = int.Parse(GameUtils.GetHeadmostLevelGameFee());
+        int headmostLevelFee = int.Parse(GameUtils.GetHeadmostLevelGameFee());
 
         for (int i = 0; i < item.Length; ++i)
         {
@@ -196,7 +196,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
             {
                 case 0: // Ads
 
-                    productArr[i] = headmostLevel * 2;
+                    productArr[i] = headmostLevelFee * 2;
                     priceArr[i] = 0;
                     buttonStr = "Ads";
                     RefreshAdsButton();
@@ -205,7 +205,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
 
                 case 1: // sub
 
-                    productArr[i] = headmostLevel * 1;
+                    productArr[i] = headmostLevelFee * 1;
                     priceArr[i] = 0;
                     int timeInterval = LocalDataManager.Load_FREE_COIN_TIME_SMALL();
                     buttonStr = GameUtils.MakeTextFromInt(timeInterval, "Free");
@@ -214,7 +214,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
 
                 case 2: // sub
 
-                    productArr[i] = headmostLevel * 2;
+                    productArr[i] = headmostLevelFee * 2;
                     priceArr[i] = 0;
                     int timeInterval2 = LocalDataManager.Load_FREE_COIN_TIME_LARGE();
                     buttonStr = GameUtils.MakeTextFromInt(timeInterval2, "Free");
@@ -223,7 +223,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
 
                 case 3:
 
-                    productArr[i] = headmostLevel * 10;
+                    productArr[i] = headmostLevelFee * 10;
                     priceArr[i] = 10;
                     buttonStr = priceArr[i].ToString();
                     buttonImage[i].sprite = greenButtonSpr;
@@ -232,7 +232,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
 
                 case 4:
 
-					productArr[i] = headmostLevel * 22;
+					productArr[i] = headmostLevelFee * 22;
                     priceArr[i] = 20;
                     buttonStr = priceArr[i].ToString();
                     buttonImage[i].sprite = greenButtonSpr;
@@ -241,7 +241,7 @@ public class CoinsPopup_Edited : MonoBehaviour {
 
                 case 5:
 
-					productArr[i] = headmostLevel * 36;
+					productArr[i] = headmostLevelFee * 36;
                     priceArr[i] = 30;
                     buttonStr = priceArr[i].ToString();
                     buttonImage[i].sprite = greenButtonSpr;

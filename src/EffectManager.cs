@@ -1214,9 +1214,9 @@ public class EffectManager : MonoBehaviour {
                 ori = userTotalCoinOriScale;
 			}
 
-			float gap = ori + ori * 0.1f;
+			float enlargedScale = ori + ori * 0.1f;
 			Sequence mySequence = DOTween.Sequence ();
-			mySequence.Append (target.DOScale (gap, gapTime));
+			mySequence.Append (target.DOScale (enlargedScale, gapTime));
 			mySequence.Append (target.DOScale (ori, gapTime));
 
 			mySequence.Play ();

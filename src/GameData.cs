@@ -229,16 +229,16 @@ public class GameData
 	/// Null or empty input leaves the array null rather than empty, so readers must check for null;
 	/// any entry that is not an integer makes int.Parse throw.
 	/// </summary>
-	static void SetBombArr(ref int[] bomb_arr, string rawBombList)
+	static void SetIndexArr(ref int[] index_arr, string rawList)
 	{
-		bomb_arr = null;
+		index_arr = null;
 		
-		if (rawBombList != null && rawBombList.Length > 0) {
-			string[] str_split = GameUtils.Convert_Str_Comma(rawBombList);
-			bomb_arr = new int[str_split.Length];
+		if (rawList != null && rawList.Length > 0) {
+			string[] str_split = GameUtils.Convert_Str_Comma(rawList);
+			index_arr = new int[str_split.Length];
 			
 			for (int i = 0 ; i < str_split.Length; i++) {
-				bomb_arr[i] = int.Parse(str_split[i]);
+				index_arr[i] = int.Parse(str_split[i]);
 			}
 		}
 	}
@@ -277,23 +277,23 @@ public class GameData
 		SetRatio(ref ratio_yellow_dia, MAP.MAP_Dic[currentPlayLevel.ToString()].ratio_yellow_dia);
 		SetRatio(ref ratio_green_dia, MAP.MAP_Dic[currentPlayLevel.ToString()].ratio_green_dia);
 
-		SetBombArr(ref shield_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].shield_list);
-		SetBombArr(ref shuffle_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].shuffle_list);
-		SetBombArr(ref random_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].random_list);
+		SetIndexArr(ref shield_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].shield_list);
+		SetIndexArr(ref shuffle_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].shuffle_list);
+		SetIndexArr(ref random_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].random_list);
 		
-		SetBombArr(ref blue_chup_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].blue_chup_list);
-		SetBombArr(ref pink_chup_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].pink_chup_list);
-		SetBombArr(ref purple_chup_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].purple_chup_list);
+		SetIndexArr(ref blue_chup_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].blue_chup_list);
+		SetIndexArr(ref pink_chup_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].pink_chup_list);
+		SetIndexArr(ref purple_chup_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].purple_chup_list);
 
-		SetBombArr(ref blue_bomb_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].blue_bomb_list);
-		SetBombArr(ref pink_bomb_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].pink_bomb_list);
-		SetBombArr(ref purple_bomb_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].purple_bomb_list);
+		SetIndexArr(ref blue_bomb_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].blue_bomb_list);
+		SetIndexArr(ref pink_bomb_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].pink_bomb_list);
+		SetIndexArr(ref purple_bomb_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].purple_bomb_list);
 
-		SetBombArr(ref blue_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].blue_dia_list);
-		SetBombArr(ref pink_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].pink_dia_list);
-		SetBombArr(ref purple_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].purple_dia_list);
-		SetBombArr(ref yellow_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].yellow_dia_list);
-		SetBombArr(ref green_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].green_dia_list);
+		SetIndexArr(ref blue_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].blue_dia_list);
+		SetIndexArr(ref pink_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].pink_dia_list);
+		SetIndexArr(ref purple_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].purple_dia_list);
+		SetIndexArr(ref yellow_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].yellow_dia_list);
+		SetIndexArr(ref green_diamond_arr, MAP.MAP_Dic[currentPlayLevel.ToString()].green_dia_list);
 
 
 		// These locals hide the static row and column fields, which is why the assignments below

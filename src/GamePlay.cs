@@ -135,14 +135,14 @@ public class GamePlay : MonoBehaviour
 	/// </summary>
 	public void PayGameFeeDivided(int i)
 	{
-		int gameFee = GameData.gameFee / (GameData.row * GameData.column);
+		int feeShare = GameData.gameFee / (GameData.row * GameData.column);
 		
 		if (i == (GameData.row * GameData.column)) {
-			gameFee += (GameData.gameFee % (GameData.row * GameData.column));
+			feeShare += (GameData.gameFee % (GameData.row * GameData.column));
 		}
 		
 		int currentCOIN = LocalDataManager.Load_COIN ();
-		currentCOIN -= gameFee;
+		currentCOIN -= feeShare;
 		LocalDataManager.Save_COIN (currentCOIN);
 		uiManager.DisplayCoinUI();
 	}

@@ -259,7 +259,7 @@ public class MapDataMaker : MonoBehaviour {
     #region 일자형
 
     /// <summary>
-    /// Here r walks columns from right to left. Even column indexes run top-down and odd ones run
+    /// Here c walks columns from right to left. Even column indexes run top-down and odd ones run
     /// bottom-up. So 1 sits at the bottom right when column is even and at the top right when it is
     /// odd. (2, 2) gives "3,2:4,1".
     /// </summary>
@@ -268,12 +268,12 @@ public class MapDataMaker : MonoBehaviour {
 
         int[,] temp = new int[row,column];
 
-        for (int r = column - 1; r >= 0; r--) {
-            for (int c = 0; c < row; c++) {
-                if (r % 2 == 0) {
-                    temp[c, r] = count;
+        for (int c = column - 1; c >= 0; c--) {
+            for (int r = 0; r < row; r++) {
+                if (c % 2 == 0) {
+                    temp[r, c] = count;
                 } else {
-                    temp[row - 1 - c, r] = count;
+                    temp[row - 1 - r, c] = count;
                 }
                 count++;
             }
@@ -291,12 +291,12 @@ public class MapDataMaker : MonoBehaviour {
         
         int[,] temp = new int[row,column];
         
-        for (int r = 0; r < column; r++) {
-            for (int c = 0; c < row; c++) {
-                if (r % 2 == 0) {
-                    temp[c, r] = count;
+        for (int c = 0; c < column; c++) {
+            for (int r = 0; r < row; r++) {
+                if (c % 2 == 0) {
+                    temp[r, c] = count;
                 } else {
-                    temp[row - 1 - c, r] = count;
+                    temp[row - 1 - r, c] = count;
                 }
                 count++;
             }

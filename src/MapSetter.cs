@@ -561,30 +561,30 @@ public class MapSetter : MonoBehaviour
                 {
                     coin.type = CoinType.CANDY;
 
-                    Sprite dia = spritePool.blueCandy;
+                    Sprite candy = spritePool.blueCandy;
                     Sprite shadow = spritePool.candyShadow;
                     if (step == 1)
                     {
-                        dia = spritePool.blueCandy;
+                        candy = spritePool.blueCandy;
                     }
                     else if (step == 2)
                     {
-                        dia = spritePool.pinkCandy;
+                        candy = spritePool.pinkCandy;
                     }
                     else if (step == 3)
                     {
-                        dia = spritePool.purpleCandy;
+                        candy = spritePool.purpleCandy;
                     }
                     else if (step == 4)
                     {
-                        dia = spritePool.yellowCandy;
+                        candy = spritePool.yellowCandy;
                     }
                     else if (step == 5)
                     {
-                        dia = spritePool.greenCandy;
+                        candy = spritePool.greenCandy;
                     }
 
-                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = dia;
+                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = candy;
                     coin.transform.FindChild("Shadow").GetComponent<Image>().sprite = shadow;
 
                 }
@@ -593,10 +593,10 @@ public class MapSetter : MonoBehaviour
                 {
                     coin.type = CoinType.SHIELD;
 
-                    Sprite dia = spritePool.buttonPurpleLight;
+                    Sprite shield = spritePool.buttonPurpleLight;
                     Sprite shadow = spritePool.buttonShadow;
 
-                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = dia;
+                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = shield;
                     coin.transform.FindChild("Shadow").GetComponent<Image>().sprite = shadow;
 
 
@@ -619,10 +619,10 @@ public class MapSetter : MonoBehaviour
                 {
                     coin.type = CoinType.RANDOM;
 
-                    Sprite dia = spritePool.blueGift;
+                    Sprite gift = spritePool.blueGift;
                     Sprite shadow = spritePool.giftShadow;
 
-                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = dia;
+                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = gift;
                     coin.transform.FindChild("Shadow").GetComponent<Image>().sprite = shadow;
                 }
                 break;
@@ -630,22 +630,22 @@ public class MapSetter : MonoBehaviour
                 {
                     coin.type = CoinType.CHUP;
 
-                    Sprite dia = spritePool.blueChup;
+                    Sprite chup = spritePool.blueChup;
                     Sprite shadow = spritePool.chupShadow;
                     if (step == 1)
                     {
-                        dia = spritePool.blueChup;
+                        chup = spritePool.blueChup;
                     }
                     else if (step == 2)
                     {
-                        dia = spritePool.pinkChup;
+                        chup = spritePool.pinkChup;
                     }
                     else if (step == 3)
                     {
-                        dia = spritePool.purpleChup;
+                        chup = spritePool.purpleChup;
                     }
 
-                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = dia;
+                    coin.transform.FindChild("Item").GetComponent<Image>().sprite = chup;
                     coin.transform.FindChild("Shadow").GetComponent<Image>().sprite = shadow;
 
 
@@ -1044,19 +1044,19 @@ public class MapSetter : MonoBehaviour
 
         // Recheck Pipe spr
         PipeType pipeType = PipeType.NONE;
-        Grid leftGrid = null;
-        // For i == 1 there is no previous tile. The next tile decides a half pipe, and leftGrid
+        Grid prevGrid = null;
+        // For i == 1 there is no previous tile. The next tile decides a half pipe, and prevGrid
         // stays null.
         if (i - 1 >= 1)
         {
-            leftGrid = GameData.map_grid_arr[i - 1];
+            prevGrid = GameData.map_grid_arr[i - 1];
 
         }
         else
         {
             // Recheck
-            Grid rightGrid = GameData.map_grid_arr[i + 1];
-            Direction direction = GameUtils.CheckAdjacentNextDirection(curGrid.i, curGrid.j, rightGrid.i, rightGrid.j);
+            Grid secondGrid = GameData.map_grid_arr[i + 1];
+            Direction direction = GameUtils.CheckAdjacentNextDirection(curGrid.i, curGrid.j, secondGrid.i, secondGrid.j);
 
             switch (direction)
             {
@@ -1085,17 +1085,17 @@ public class MapSetter : MonoBehaviour
 
         }
 
-        Grid rightGrid_ = null;
+        Grid nextGrid = null;
         // For the last tile there is no next tile. The half pipe comes from the previous tile.
-        // This needs at least two tiles, because leftGrid would be null on a 1-tile board.
+        // This needs at least two tiles, because prevGrid would be null on a 1-tile board.
         if (i + 1 <= (GameData.row * GameData.column))
         {
-            rightGrid_ = GameData.map_grid_arr[i + 1];
+            nextGrid = GameData.map_grid_arr[i + 1];
 
         }
         else
         {
-            Direction direction = GameUtils.CheckAdjacentPrevDirection(curGrid.i, curGrid.j, leftGrid.i, leftGrid.j);
+            Direction direction = GameUtils.CheckAdjacentPrevDirection(curGrid.i, curGrid.j, prevGrid.i, prevGrid.j);
 
             switch (direction)
             {
@@ -1126,10 +1126,10 @@ public class MapSetter : MonoBehaviour
 
         // Inner tiles use both neighbours to choose a straight or bent pipe. This overrides any
         // half-pipe value set above.
-        if (rightGrid_ != null && leftGrid != null)
+        if (nextGrid != null && prevGrid != null)
         {
 
-            pipeType = GameUtils.CheckAdjacentDirection(curGrid.i, curGrid.j, leftGrid.i, leftGrid.j, rightGrid_.i, rightGrid_.j);
+            pipeType = GameUtils.CheckAdjacentDirection(curGrid.i, curGrid.j, prevGrid.i, prevGrid.j, nextGrid.i, nextGrid.j);
         }
 
 

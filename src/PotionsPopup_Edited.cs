@@ -194,7 +194,7 @@ public class PotionsPopup_Edited : MonoBehaviour {
 
     void SetProductInfo()
     {
-        int headmostLevel = int.Parse(GameUtils.GetHeadmostLevelGameFee());
+        int headmostLevelFee = int.Parse(GameUtils.GetHeadmostLevelGameFee());
         Product prod = null;
 
         for (int i = 0; i < item.Length; ++i)

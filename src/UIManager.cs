@@ -146,11 +146,11 @@ public class UIManager : MonoBehaviour
     /// </summary>
     private void SetCharacter(bool isUser, CharaterState state)
     {
-        Sprite heroSprite = GameUtils.GetCharacterSprite(isUser, state, SceneType.GAME_PLAY);
+        Sprite characterSprite = GameUtils.GetCharacterSprite(isUser, state, SceneType.GAME_PLAY);
         if (isUser)
-            heroImg.sprite = heroSprite;
+            heroImg.sprite = characterSprite;
         else if (!isUser)
-            enemyImg.sprite = heroSprite;
+            enemyImg.sprite = characterSprite;
     }
 
     public void SetCharacterWinFor(bool isUser)
