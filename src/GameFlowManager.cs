@@ -101,7 +101,7 @@ public class GameFlowManager : MonoBehaviour {
 		int endPoint = GameData.gameMax - (lastValuable - 1);
 		
 		for (int i = 1; i <= endPoint; i++) {
-			for (int j = 0; j < 3; j++) {
+			for (int j = 0; j < GameDefine.getCountArrLength; j++) {
 				
 				// Only looks back within the table; negative indices and indices past endPoint are
 				// skipped.
@@ -153,8 +153,8 @@ public class GameFlowManager : MonoBehaviour {
 		
 		int currentStage = GameUtils.GetCurrentStageByGid ();
 
-		// When gameHalfCount is at least gameMax, stages 2 and up use the bomb-only queue, and
-		// fall back to the wider queue when that one is empty.
+		// When gameHalfCount is at least gameMax, stages 2 and 3 use the bomb queue and stages 4
+		// and up the bomb and shield queue, each falling back to its queue with diamonds when empty.
 		bool isOverHalf = false;
 		if (GameData.gameHalfCount >= GameData.gameMax) {
 			isOverHalf = true;
@@ -209,7 +209,7 @@ public class GameFlowManager : MonoBehaviour {
 		
 		// Levels 5 and below skip the table and pick one of the three counts at random.
 		if (GameData.currentPlayLevel <= 5) {
-			int randomIndex = Random.Range(0, 3);
+			int randomIndex = Random.Range(0, GameDefine.getCountArrLength);
 			ComputerSelect(GameData.getCount[randomIndex]);
 			return;
 		}
@@ -223,7 +223,7 @@ public class GameFlowManager : MonoBehaviour {
 			if (GameData.game [endPoint] == 0) {
 				needComputerShuffle = true;
 				isSelectedRandomly = true;
-				int randomIndex = Random.Range(0, 3);
+				int randomIndex = Random.Range(0, GameDefine.getCountArrLength);
 				ComputerSelect(GameData.getCount[randomIndex]);
 			} else {
 				ComputerSelect (GameData.game [endPoint]);
@@ -271,7 +271,7 @@ public class GameFlowManager : MonoBehaviour {
 	{
 		int pos = 1;
 		
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < GameDefine.getCountArrLength; i++) {
 			if (GameData.getCount [i] == count) {
 				pos = i + 1;
 			}
@@ -700,8 +700,9 @@ public class GameFlowManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Runs only once per game: the GameWillEnd state suppresses the check. It waits until every
-	/// coin, diamond and present effect and every popup has finished before comparing totals.
+	/// Skipped only in the GameWillEnd state, which nothing sets; MapSetter starts it once per game.
+	/// It waits until every coin, diamond and present effect and every popup has finished before
+	/// comparing totals.
 	/// </summary>
 	public IEnumerator CheckWinner()
 	{

@@ -5,10 +5,10 @@ using UnityEngine;
 using UnityEngine.Events;
 
 /// <summary>
-/// Local save store for the game. Every member but the empty Unity callbacks is static, and each
-/// value lives in its own Easy Save 2 entry named by a DefineKey constant. Scalars are stored as
-/// ints; the level table, enemy skills, player skills and version record are stored as JsonFx JSON
-/// strings.
+/// Local save store for the game. Every member but UserID and the empty Unity callbacks is static,
+/// and each value lives in its own Easy Save 2 entry named by a DefineKey constant. Scalars are
+/// stored as ints; the level table, enemy skills, player skills and version record are stored as
+/// JsonFx JSON strings.
 /// </summary>
 public class LocalDataManager : MonoBehaviour {
 
@@ -330,8 +330,9 @@ public class LocalDataManager : MonoBehaviour {
             mapData_0.pink_dia_list = string.Empty;
             mapData_0.purple_dia_list = string.Empty;
             mapData_0.yellow_dia_list = string.Empty;
-            // All values are stored as strings, and an unused list or ratio is given as
-            // string.Empty. For this first level the only drop ratio set is coin at 100.
+            // All values are stored as strings. An unused list is given as string.Empty, an unused
+            // ratio as "0" or string.Empty. For this first level the only drop ratio set is coin at
+            // 100.
             mapData_0.ratio_coin = "100";
             mapData_0.ratio_blue_candy = "0";
             mapData_0.ratio_blue_dia = "0";
@@ -2148,8 +2149,8 @@ public class LocalDataManager : MonoBehaviour {
             SKILLS tSkills_7 = CreateNewSkills(8, 7, 7, 6, 6, 6, 6, 6, 5, 5);
             tRefEnemySkills.ENEMY_SKILLS_Dic.Add("7", tSkills_7);
 
-            // Tier 8 differs from tier 7 only in skills 3 to 7 (6,6,6,6,6 becomes 7,7,7,7,6).
-            // Skills 0–2, 8 and 9 are unchanged.
+            // Tier 8 differs from tier 7 only in skills 3 to 6 (6,6,6,6 becomes 7,7,7,7).
+            // Skills 0–2 and 7–9 are unchanged.
             SKILLS tSkills_8 = CreateNewSkills(8, 7, 7, 7, 7, 7, 7, 6, 5, 5);
             tRefEnemySkills.ENEMY_SKILLS_Dic.Add("8", tSkills_8);
 

@@ -41,7 +41,7 @@ public class MAP_ITEM {
     //현재 맵 고유의 코인 배열 비율 : 예를들어 33% 확률로 다이아 더블(어떤 형태의 배열인지는 확실하지 않음) 나옴, 그 50퍼가 블루 핑크 퍼플특화 형태, 양옆이란 핑크 퍼플, 등
     public string ratio_coin;
     
-    //현재 맵 고유의 캔디 배열 비율
+    //현재 맵 고유의 다이아 배열 비율
     public string ratio_blue_dia;
     public string ratio_pink_dia;
     public string ratio_purple_dia;

@@ -50,8 +50,8 @@ public class MapDataMaker : MonoBehaviour {
     #region 역나선형
 
     /// <summary>
-    /// Counter-clockwise spiral outward: 1 sits at [4,5] near the center and 100 at the top-left
-    /// corner.
+    /// Counter-clockwise spiral inward, read from 100 at the top-left corner to 1 at [4,5] near the
+    /// center.
     /// </summary>
     private static int[,] SetMapReverseVortex10x10() {
         int count = 1;

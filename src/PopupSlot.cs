@@ -82,8 +82,8 @@ public class PopupSlot : MonoBehaviour
 			tutorialCount = ES2.Load<int>(DefineKey.FileName_SLOT_TUTORIAL_COUNT);
 		}
 
-		// The tutorial count is saved as soon as the tutorial is shown, so closing the popup still
-		// uses one of the three showings.
+		// The tutorial count is saved when the popup opens, before the overlay shows, so closing
+		// the popup still uses one of the three showings.
 		if(GameData.currentPlayLevel == 1 && tutorialCount < 3)
 		{
 			isTutorialCondition = true;

@@ -125,7 +125,7 @@ public class UIEffectManager : MonoBehaviour
 			mySequence.Append (coinEffect.DOMove 		(new Vector3(randomPos.x, randomPos.y, 0.0f), GameDefine.diamondEffectTweenTime, false));
 			mySequence.Insert (0.0f, coinEffect.DOShakeRotation 	(GameDefine.diamondEffectTweenTime, 90.0f, 10, 90.0f));
 			mySequence.Append (coinEffect.DOShakeRotation 	(GameDefine.diamondEffectTweenTime, 90.0f, 10, 90.0f));
-			mySequence.Append (coinEffect.DOMove 			(destPos, GameDefine.diamondEffectTweenTime * 0.8f, false)
+			mySequence.Append (coinEffect.DOMove 			(destPos, GameDefine.diamondEffectTweenTime80per, false)
 				.OnComplete(() => {
 					CallbackForCreateCoinUIEffect (type);
 				}));

@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using PathologicalGames;
 
 /// <summary>
-/// Skill upgrade popup. Selection state is static so UpgradeSuccessPopup can read the chosen skill,
-/// its new level and the next price after this popup opens it.
+/// Skill upgrade popup. Selection state is static so UpgradeSuccessPopup can read the chosen skill
+/// and its new level after this popup opens it, and ProceduralSelect can show the next price.
 /// </summary>
 public class UpgradePopup : MonoBehaviour
 {

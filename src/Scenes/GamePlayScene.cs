@@ -23,7 +23,7 @@ public static class GamePlayScene
 		Opener(gameFlowManager.gameObject, potionsPopup);
 
 		UIManager uiManager = Add<UIManager>("UIManager", canvas);
-		uiManager.enemyPotions = new GameObject[6];
+		uiManager.enemyPotions = new GameObject[GameDefine.enemyPotionLength];
 		uiManager.currencyBoard = board.transform;
 		uiManager.coinText = board.transform.FindChild("UserCoins/InfoText").GetComponent<Text>();
 		uiManager.potionText = board.transform.FindChild("UserPotions/InfoText").GetComponent<Text>();
