@@ -1,9 +1,7 @@
 // Plain stand-in of Unity's built-in assets and components: blank Sprite, AudioClip and animator
 // controllers; AudioSource and AudioListener that log what would play (no sound); Animator that
-// remembers its triggers; Camera, Canvas, CanvasGroup, CanvasRenderer, TextMesh and GUIText as
-// plain holders of what the game sets.
-using System;
-using System.Collections.Generic;
+// ignores its triggers (no animation); CanvasRenderer that ignores its colour; Camera, Canvas,
+// CanvasGroup, TextMesh and GUIText as plain holders of what the game sets.
 
 namespace UnityEngine
 {
@@ -15,9 +13,8 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public RuntimeAnimatorController runtimeAnimatorController;
-        [NonSerialized] readonly HashSet<string> triggers = new HashSet<string>();
-        public void SetTrigger(string name) { triggers.Add(name); }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
+        public void SetTrigger(string name) { }
+        public void ResetTrigger(string name) { }
     }
 
     public class AudioSource : Behaviour
@@ -65,8 +62,7 @@ namespace UnityEngine
 
     public class CanvasRenderer : Component
     {
-        Color color = Color.white;
-        public void SetColor(Color c) { color = c; }
+        public void SetColor(Color c) { }
     }
 
     public class TextMesh : Component

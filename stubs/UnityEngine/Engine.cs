@@ -42,8 +42,6 @@ namespace UnityEngine
         public static readonly List<Exception> Errors = new List<Exception>();
         /// <summary>Set by Application.Quit.</summary>
         public static bool QuitRequested { get; internal set; }
-        /// <summary>URLs opened with Application.OpenURL.</summary>
-        public static readonly List<string> OpenedUrls = new List<string>();
 
         static string DefaultDataPath()
         {
@@ -58,7 +56,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in roots.ToArray()) DestroyNow(go);
             roots.Clear(); behaviours.Clear(); pendingStarts.Clear(); coroutines.Clear(); invokes.Clear();
-            pendingDestroy.Clear(); keysDown.Clear(); Errors.Clear(); OpenedUrls.Clear();
+            pendingDestroy.Clear(); keysDown.Clear(); Errors.Clear();
             time = 0; frameCount = 0; pendingScene = null; ActiveScene = ""; QuitRequested = false;
             loading = inFrame = false;
             if (dataPath != null) DataPath = dataPath;

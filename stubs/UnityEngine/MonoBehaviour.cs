@@ -38,7 +38,6 @@ namespace UnityEngine
             return c;
         }
 
-        public void StopCoroutine(Coroutine c) { if (c != null) Engine.Stop(c); }
         public void StopAllCoroutines()
         {
             foreach (Coroutine c in coroutines.ToArray()) Engine.Stop(c);

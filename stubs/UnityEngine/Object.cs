@@ -21,7 +21,6 @@ namespace UnityEngine
             set { if (this is Component c) c.gameObject.name = value; else m_name = value; }
         }
 
-        public int GetInstanceID() { return id; }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
         public override bool Equals(object other) { return ReferenceEquals(this, other) || (other == null && destroyed); }
         public override int GetHashCode() { return id; }
@@ -46,7 +45,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Engine.Clone(original, null); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Engine.Clone(original, parent); }
-        public static Object Instantiate(Object original) { return Engine.Clone(original, null); }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type)
@@ -94,7 +92,6 @@ namespace UnityEngine
                 return p == null ? !asset : p.gameObject.activeInHierarchy;
             }
         }
-        internal bool IsAsset { get { return m_transform.root.gameObject.asset; } }
 
         public void SetActive(bool value)
         {
@@ -178,8 +175,6 @@ namespace UnityEngine
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
         public T[] GetComponentsInParent<T>()
         {
             var found = new List<T>();

@@ -1,5 +1,5 @@
 // Plain stand-in of Unity's static services: Time (simulated, advanced by Engine), Input (keys
-// pressed in the current frame), Application (an Android device; OpenURL and Quit recorded),
+// pressed in the current frame), Application (an Android device; OpenURL logged and Quit recorded),
 // Debug (to Engine.Log), PlayerPrefs (a file in Engine.DataPath), Screen (1080x1920), Resources
 // (what the scenes register; blank placeholder sprites and clips) and the inspector attributes.
 using System;
@@ -32,7 +32,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url)
         {
-            Engine.OpenedUrls.Add(url);
             Debug.Log("[Application] OpenURL " + url);
         }
 
